@@ -25,7 +25,7 @@ namespace UnityEngine {
 
 		static Rect Draw(string kind, string name, string text, Rect r) {
 			r = new Rect(r.x + origin.x, r.y + origin.y, r.width, r.height);
-			drawn.Add(string.Format("{0} {1} \"{2}\" {3} {4} {5} {6}", kind, name, text, r.x, r.y, r.width, r.height));
+			drawn.Add(string.Format("{0} {1} \"{2}\" {3:0.#} {4:0.#} {5:0.#} {6:0.#}", kind, name, text, r.x, r.y, r.width, r.height));
 			return r;
 		}
 
