@@ -127,6 +127,7 @@ public class TouchManager : MonoBehaviour {
 			deltaDy = dy - postDy;
 
 		} else if (type == "end") {
+			deltaDx = deltaDy = 0.0f;
 		}
 
 		if (!isLand) {
