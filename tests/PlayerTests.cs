@@ -54,6 +54,18 @@ public class PlayerTests {
 		Run("wait 1.1", "click 150 265", "wait 0.1");
 	}
 
+	static void Ranking() {
+		Run("wait 1.1", "click 650 265", "wait 0.1");
+	}
+
+	// a throw whose head falls into the trigger, up to the GameOver scene
+	static void Fall() {
+		Throw();
+		Run("enter HeadPos GUIManager");
+		Until(() => Application.loadedLevelName == "GameOver");
+		Run("wait 0.02");
+	}
+
 	static void Throw() {
 		Run("click 400 240", "press ShootButton", "wait 2.3");
 	}
@@ -230,5 +242,78 @@ public class PlayerTests {
 		Run("wait 0.1", "click 150 265");
 		Land();
 		Assert.Equal("Stage2", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void RankingRunPlacesPlatformsAheadAndCountsLandings() {
+		Ranking();
+		GameObject goal = Engine.objects.Find(o => o.name.EndsWith("(Clone)"));
+		Assert.Equal(0, StageManager.score);
+		Assert.True(goal.transform.position.z >= 13);
+		Vector3 chara = Object("chara").transform.position;
+		Assert.Equal("(0.00, 0.00, 0.00)", chara.ToString());
+		Assert.Equal((chara + new Vector3(0, 20, 10)).ToString(), Object("TopV").transform.position.ToString());
+		Land();
+		Assert.Equal(1, StageManager.score);
+		Assert.Null(Object("Base"));
+		chara = Object("chara").transform.position;
+		Assert.True(chara.x == goal.transform.position.x && chara.z == goal.transform.position.z);
+		Assert.True(Engine.objects.Last(o => o.name.EndsWith("(Clone)")).transform.position.z > chara.z + 12);
+		Assert.True(Drawn("label Score \"0 1\""));
+	}
+
+	[Fact]
+	public void FallScreamsFadesToGameOverAndSavesABetterRankingScore() {
+		Ranking();
+		Land();
+		Throw();
+		Run("enter HeadPos GUIManager", "wait 3");
+		Assert.Contains("play once Scream on SoundEffectManager", output.ToString());
+		Assert.True(Drawn("texture Fade") && GUI.color.r == 0 && GUI.color.a > 0);
+		Until(() => Application.loadedLevelName == "GameOver");
+		Assert.Equal(1, BitConverter.ToInt32(File.ReadAllBytes(data + "/UserInformation.dat")));
+		Run("click 650 400", "wait 0.02");
+		Assert.True(Drawn("\"Totally-Incompetent\"") && Drawn("\"Survive : 1\""));
+	}
+
+	[Fact]
+	public void RetryDropsTheManagersAndStartsAgain() {
+		Stage();
+		Land();
+		Fall();
+		GameObject music = GameObject.Find("BGMManager");
+		Assert.Equal(1, StageManager.sceneNum);
+		Run("click 650 400", "wait 0.02");
+		Assert.Equal("Start", Application.loadedLevelName);
+		Assert.Equal(0, StageManager.sceneNum);
+		Assert.DoesNotContain(music, Engine.objects);
+		Assert.Equal("StartBGM", GameObject.Find("BGMManager").audio.clip.name);
+	}
+
+	[Fact]
+	public void ExitPopupOpensOnStartAndGameOverOnly() {
+		Run("wait 1.1", "rclick");
+		Assert.True(Drawn("label label \"Exit?\""));
+		Run("click 470 270", "wait 0.02");
+		Assert.False(Drawn("Exit?"));
+		Run("click 150 265", "wait 0.1", "esc");
+		Assert.False(GUIManager.isPopUp);
+		Fall();
+		Run("esc", "click 330 270");
+		Assert.True(Engine.quit);
+	}
+
+	[Fact]
+	public void MusicAndSoundEffectsFollowTheScenes() {
+		Run("wait 1.1");
+		Assert.Equal("StartBGM", GameObject.Find("BGMManager").audio.clip.name);
+		Assert.Equal("BabyCry", GameObject.Find("SoundEffectManager").audio.clip.name);
+		Run("click 150 265", "wait 0.1");
+		Assert.Equal("GameBGM", GameObject.Find("BGMManager").audio.clip.name);
+		Assert.Null(GameObject.Find("SoundEffectManager").audio.clip);
+		Fall();
+		Assert.Equal("OverBGM", GameObject.Find("BGMManager").audio.clip.name);
+		Assert.Equal("HelpMe", GameObject.Find("SoundEffectManager").audio.clip.name);
+		Assert.Contains("play HelpMe on SoundEffectManager", output.ToString());
 	}
 }
