@@ -58,10 +58,12 @@ public static class Player {
 	}
 
 	static void StartScene() {
-		Add<BGMManager>(Make("BGMManager"));
-		Add<AudioSource>(Engine.objects.Last());
-		Add<SoundEffectManager>(Make("SoundEffectManager"));
-		Add<AudioSource>(Engine.objects.Last());
+		GameObject music = Make("BGMManager");
+		Add<BGMManager>(music);
+		Add<AudioSource>(music);
+		GameObject sounds = Make("SoundEffectManager");
+		Add<SoundEffectManager>(sounds);
+		Add<AudioSource>(sounds);
 		Add<ScoreLoad>(Make("ScoreLoad"));
 		Add<GUIManager>(Make("GUIManager"));
 	}
@@ -165,12 +167,13 @@ public static class Player {
 				Frames(Number(w[1]));
 				break;
 			case "click":
+				Vector2 p = Point(w[1], w[2]);
+				Input.mousePosition = new Vector3(p.x, p.y, 0);
+				Input.mouseUp[0] = true;
+				Engine.Frame();
+				break;
 			case "rclick":
-				if (w[0] == "click") {
-					Vector2 p = Point(w[1], w[2]);
-					Input.mousePosition = new Vector3(p.x, p.y, 0);
-				}
-				Input.mouseUp[w[0] == "click" ? 0 : 1] = true;
+				Input.mouseUp[1] = true;
 				Engine.Frame();
 				break;
 			case "esc":

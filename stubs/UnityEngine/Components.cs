@@ -25,7 +25,7 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public Vector3 velocity;
 		public float angularDrag = 0.05f;
-		public float mass = 1;
+		float mass = 1;
 		bool sleeping;
 
 		public void AddForce(Vector3 force, ForceMode mode) {

@@ -7,7 +7,7 @@ namespace UnityEngine {
 
 	// the host's side: scenes registered in build order, one frame a step of 0.02 s
 	public static class Engine {
-		public static List<KeyValuePair<string, Action>> scenes;
+		internal static List<KeyValuePair<string, Action>> scenes;
 		public static List<GameObject> objects;
 		internal static List<GameObject> doomed;
 		internal static int frame, next;
@@ -27,7 +27,7 @@ namespace UnityEngine {
 			Load(0);
 		}
 
-		public static IEnumerable<GameObject> Tree(GameObject g) {
+		internal static IEnumerable<GameObject> Tree(GameObject g) {
 			return new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
 		}
 

@@ -46,7 +46,7 @@ namespace UnityEngine {
 	}
 
 	public class GameObject : Object {
-		public List<Component> components = new List<Component>();
+		internal List<Component> components = new List<Component>();
 		public Transform transform;
 		public string tag = "Untagged";
 		public int layer;
@@ -150,7 +150,7 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		Transform parentTransform;
-		public List<Transform> children = new List<Transform>();
+		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 
