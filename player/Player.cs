@@ -129,9 +129,12 @@ public static class Player {
 			Add<ScoreSave>(Make("ScoreSave"));
 	}
 
-	static void Frames(float seconds) {
-		for (int i = 0; i < Math.Round(seconds / Time.deltaTime) && !Engine.quit; i++)
+	// runs S seconds of frames, with what the host feeds before each
+	static void Frames(float seconds, Action before = null) {
+		for (int i = 0; i < Math.Round(seconds / Time.deltaTime) && !Engine.quit; i++) {
+			if (before != null) before();
 			Engine.Frame();
+		}
 	}
 
 	static float Number(string s) {
@@ -186,13 +189,9 @@ public static class Player {
 				break;
 			case "hold":
 				GameObject held = Get(w[1]);
-				float seconds = Number(w[2]);
 				held.SendMessage("OnMouseEnter");
 				Input.mouse[0] = true;
-				for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++) {
-					held.SendMessage("OnMouseOver");
-					Engine.Frame();
-				}
+				Frames(Number(w[2]), () => held.SendMessage("OnMouseOver"));
 				Input.mouse[0] = false;
 				held.SendMessage("OnMouseExit");
 				break;

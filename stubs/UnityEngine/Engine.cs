@@ -37,19 +37,19 @@ namespace UnityEngine {
 		}
 
 		internal static void Awake(IEnumerable<GameObject> all) {
-			foreach (MonoBehaviour b in Live(all))
+			foreach (MonoBehaviour b in Live<MonoBehaviour>(all))
 				if (!b.awoken) {
 					b.awoken = true;
 					b.Call("Awake");
 				}
 		}
 
-		static List<MonoBehaviour> Live(IEnumerable<GameObject> all) {
-			return all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+		static List<T> Live<T>(IEnumerable<GameObject> all) {
+			return all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 		}
 
 		static void Each(string method) {
-			foreach (MonoBehaviour b in Live(objects))
+			foreach (MonoBehaviour b in Live<MonoBehaviour>(objects))
 				if (b.started && b.gameObject.activeInHierarchy) b.Call(method);
 		}
 
@@ -70,16 +70,16 @@ namespace UnityEngine {
 
 		// Start for new behaviours, FixedUpdate, physics, Update, coroutines, OnGUI, then the end of the frame
 		public static void Frame() {
-			foreach (MonoBehaviour b in Live(objects))
+			foreach (MonoBehaviour b in Live<MonoBehaviour>(objects))
 				if (!b.started && b.gameObject.activeInHierarchy) {
 					b.started = true;
 					b.Call("Start");
 				}
 			Each("FixedUpdate");
-			foreach (Rigidbody r in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+			foreach (Rigidbody r in Live<Rigidbody>(objects))
 				r.Step();
 			Each("Update");
-			foreach (MonoBehaviour b in Live(objects)) b.Resume();
+			foreach (MonoBehaviour b in Live<MonoBehaviour>(objects)) b.Resume();
 			GUI.drawn.Clear();
 			GUI.color = new Color(1, 1, 1, 1);
 			Each("OnGUI");
