@@ -129,12 +129,10 @@ public static class Player {
 			Add<ScoreSave>(Make("ScoreSave"));
 	}
 
-	// runs S seconds of frames, with what the host feeds before each
-	static void Frames(float seconds, Action before = null) {
-		for (int i = 0; i < Math.Round(seconds / Time.deltaTime) && !Engine.quit; i++) {
-			if (before != null) before();
-			Engine.Frame();
-		}
+	// runs S seconds of frames, with the events of each
+	static void Frames(float seconds, Action events = null) {
+		for (int i = 0; i < Math.Round(seconds / Time.deltaTime) && !Engine.quit; i++)
+			Engine.Frame(events);
 	}
 
 	static float Number(string s) {
@@ -184,14 +182,18 @@ public static class Player {
 				Engine.Frame();
 				break;
 			case "press":
-				Get(w[1]).SendMessage("OnMouseDown");
-				Engine.Frame();
+				GameObject pressed = Get(w[1]);
+				Engine.Frame(() => pressed.SendMessage("OnMouseDown"));
 				break;
 			case "hold":
 				GameObject held = Get(w[1]);
-				held.SendMessage("OnMouseEnter");
+				bool entered = false;
 				Input.mouse[0] = true;
-				Frames(Number(w[2]), () => held.SendMessage("OnMouseOver"));
+				Frames(Number(w[2]), () => {
+					if (!entered) held.SendMessage("OnMouseEnter");
+					entered = true;
+					held.SendMessage("OnMouseOver");
+				});
 				Input.mouse[0] = false;
 				held.SendMessage("OnMouseExit");
 				break;
@@ -204,14 +206,16 @@ public static class Player {
 			case "hit":
 			case "enter":
 				GameObject a = Get(w[1]), b = Get(w[2]);
-				if (w[0] == "hit") {
-					a.SendMessage("OnCollisionEnter", new Collision { gameObject = b });
-					b.SendMessage("OnCollisionEnter", new Collision { gameObject = a });
-				} else {
-					b.SendMessage("OnTriggerEnter", a.GetComponent<Collider>());
-					a.SendMessage("OnTriggerEnter", b.GetComponent<Collider>());
-				}
-				Engine.Frame();
+				bool hit = w[0] == "hit";
+				Engine.Frame(() => {
+					if (hit) {
+						a.SendMessage("OnCollisionEnter", new Collision { gameObject = b });
+						b.SendMessage("OnCollisionEnter", new Collision { gameObject = a });
+					} else {
+						b.SendMessage("OnTriggerEnter", a.GetComponent<Collider>());
+						a.SendMessage("OnTriggerEnter", b.GetComponent<Collider>());
+					}
+				});
 				break;
 			case "rest":
 				Get(w[1]).GetComponent<Rigidbody>().Sleep();

@@ -68,13 +68,15 @@ namespace UnityEngine {
 			return o.transform.parent == null ? o : Root(o.transform.parent.gameObject);
 		}
 
-		// Start for new behaviours, FixedUpdate, physics, Update, coroutines, OnGUI, then the end of the frame
-		public static void Frame() {
+		// Start for new behaviours, the host's mouse and physics events, FixedUpdate, physics, Update, coroutines, OnGUI,
+		// then the end of the frame
+		public static void Frame(Action events = null) {
 			foreach (MonoBehaviour b in Live<MonoBehaviour>(objects))
 				if (!b.started && b.gameObject.activeInHierarchy) {
 					b.started = true;
 					b.Call("Start");
 				}
+			if (events != null) events();
 			Each("FixedUpdate");
 			foreach (Rigidbody r in Live<Rigidbody>(objects))
 				r.Step();
