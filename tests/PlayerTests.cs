@@ -239,7 +239,10 @@ public class PlayerTests {
 		Assert.True(Drawn("label label \" Congratulation!!\""));
 		Run("click 390 320");
 		Assert.Equal("Start", Application.loadedLevelName);
-		Run("wait 0.1", "click 150 265");
+		Run("wait 0.1");
+		Assert.Single(Engine.objects, o => o.name == "BGMManager");
+		Assert.Equal("StartBGM", GameObject.Find("BGMManager").audio.clip.name);
+		Run("click 150 265");
 		Land();
 		Assert.Equal("Stage2", Application.loadedLevelName);
 	}

@@ -25,6 +25,8 @@ public class Clear : MonoBehaviour {
 		GUI.Label(new Rect(Screen.width*0.05f, Screen.height*0.125f, Screen.width*0.5f, Screen.height*0.3f), string.Empty+message, label);	
 		//시작 화면으로부터 다시 실행됨
 		if(GUI.Button(new Rect(Screen.width*0.17f,Screen.height*0.38f ,Screen.width*0.25f, Screen.height*0.2f), "OK",skin.button)){
+			Destroy(GameObject.Find("BGMManager"));
+			Destroy(GameObject.Find("SoundEffectManager"));
 			StageManager.sceneNum = 0;
 			Application.LoadLevel("Start");	
 		}	
