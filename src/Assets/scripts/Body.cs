@@ -50,7 +50,7 @@ public class Body : MonoBehaviour {
 		yield return new WaitForSeconds(0.9f);			
 		
 		//몸에 붙어 있는 머리를 찾아 목에 오브젝트를 생성하며, 머리는 비활성화 시킴
-		head = GameObject.Find("Bip001 HeadNub") as GameObject;
+		head = GameObject.Find("Bip001 HeadNub");
 		Instantiate(thrower, head.transform.position, head.transform.rotation);
 		head.SetActive(false);		
 		
@@ -65,7 +65,7 @@ public class Body : MonoBehaviour {
 	//몸이 날아갈 목적지를 찾고, 날아가는 애니메이션 실행
 	IEnumerator StartFly(){
 		
-		dest = GameObject.Find("HeadPos") as GameObject;
+		dest = GameObject.Find("HeadPos");
 		isFlying = true;
 		anim.SetBool("isFly", true);
 		

@@ -61,7 +61,7 @@ public class CameraController : MonoBehaviour {
 	
 	//날아가는 머리쪽으로 카메라 포커싱
 	void FindHead(){
-		head = GameObject.Find("HeadPos") as GameObject;
+		head = GameObject.Find("HeadPos");
 	}
 	
 	//탑뷰, 사선 카메라를 캐릭터 위치로 옮기고 기상 카메라를 끔

@@ -24,9 +24,9 @@ public class Headcs : MonoBehaviour {
 	
 	void Awake(){
 		
-		body = GameObject.Find("chara") as GameObject;
-		stageManager = GameObject.Find ("StageManager") as GameObject;
-		soundEffectManager = GameObject.Find("SoundEffectManager") as GameObject;
+		body = GameObject.Find("chara");
+		stageManager = GameObject.Find ("StageManager");
+		soundEffectManager = GameObject.Find("SoundEffectManager");
 		rotateY = body.transform.rotation.eulerAngles.y;
 		
 	}
@@ -112,7 +112,7 @@ public class Headcs : MonoBehaviour {
 	//날아가던 머리를 파괴함
 	void DestroyHead(){
 		
-		GameObject head = GameObject.Find("Head1(Clone)") as GameObject;
+		GameObject head = GameObject.Find("Head1(Clone)");
 		Destroy(head);
 		
 	}
