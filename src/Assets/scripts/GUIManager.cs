@@ -298,10 +298,8 @@ public class GUIManager : MonoBehaviour {
 		//retry버튼으로 설정 초기화 후 시작화면으로 돌아감
 		if(Application.loadedLevelName == "GameOver"){
 			if(GUI.Button(new Rect(Screen.width*0.7f, Screen.height*0.8f, Screen.width*0.25f, Screen.height*0.10f), string.Empty, retry)){
-				GameObject bgmManager = GameObject.Find("BGMManager") as GameObject;
-				GameObject soundManager = GameObject.Find("SoundEffectManager") as GameObject;
-				Destroy(bgmManager);
-				Destroy(soundManager);
+				Destroy(GameObject.Find("BGMManager"));
+				Destroy(GameObject.Find("SoundEffectManager"));
 				front = 0;
 				back = 0;
 				StageManager.sceneNum = 0;

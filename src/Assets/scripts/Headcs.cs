@@ -112,8 +112,7 @@ public class Headcs : MonoBehaviour {
 	//날아가던 머리를 파괴함
 	void DestroyHead(){
 		
-		GameObject head = GameObject.Find("Head1(Clone)");
-		Destroy(head);
+		Destroy(GameObject.Find("Head1(Clone)"));
 		
 	}
 	
