@@ -22,7 +22,7 @@ public class Clear : MonoBehaviour {
 	
 	private void Congratulation(int windowID){
 		GUI.Label(new Rect(Screen.width*0.05f, Screen.height*0.025f, Screen.width*0.5f, Screen.height*0.1f), " Congratulation!!", skin.label);
-		GUI.Label(new Rect(Screen.width*0.05f, Screen.height*0.125f, Screen.width*0.5f, Screen.height*0.3f), string.Empty+message, label);	
+		GUI.Label(new Rect(Screen.width*0.05f, Screen.height*0.125f, Screen.width*0.5f, Screen.height*0.3f), message, label);	
 		//시작 화면으로부터 다시 실행됨
 		if(GUI.Button(new Rect(Screen.width*0.17f,Screen.height*0.38f ,Screen.width*0.25f, Screen.height*0.2f), "OK",skin.button)){
 			Destroy(GameObject.Find("BGMManager"));

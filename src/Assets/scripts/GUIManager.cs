@@ -211,7 +211,7 @@ public class GUIManager : MonoBehaviour {
 				StageManager.StageMode = false;
 				Application.LoadLevel("Ranking");
 			}
-			GUI.Label(new Rect(Screen.width*0.67f, Screen.height*0.73f, Screen.width*0.3f, Screen.height*0.1f), string.Empty+ScoreLoad.userTitle, label1);
+			GUI.Label(new Rect(Screen.width*0.67f, Screen.height*0.73f, Screen.width*0.3f, Screen.height*0.1f), ScoreLoad.userTitle, label1);
 			GUI.Label(new Rect(Screen.width*0.67f, Screen.height*0.8f, Screen.width*0.3f, Screen.height*0.1f), "Survive : "+ScoreLoad.userScore, label2);
 		}
 		
@@ -258,7 +258,7 @@ public class GUIManager : MonoBehaviour {
 		if(Application.loadedLevelName == "Ranking" && isStart)
 			{
 				GUI.Button(new Rect(Screen.width*0.85f, Screen.height*0.025f, Screen.width*0.1f, Screen.height*0.15f), string.Empty, ScoreBack);
-				GUI.Label(new Rect(Screen.width*0.845f, Screen.height*0.05f, Screen.width*0.1f, Screen.height*0.1f), string.Empty+front+ " "+back, Score);
+				GUI.Label(new Rect(Screen.width*0.845f, Screen.height*0.05f, Screen.width*0.1f, Screen.height*0.1f), front+ " "+back, Score);
 			}
 		
 		front = StageManager.score / 10;
